@@ -23,7 +23,7 @@ public partial class registration : System.Web.UI.Page
             string fname = sql_escape(txtbox_first_name.Text);
             string lname = sql_escape(txtbox_last_name.Text);
             string user_name = sql_escape(txtbox_user_name.Text);
-            string pass = sql_escape(txtbox_pass.Text);
+            string pass = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(txtbox_pass.Text, "MD5");
             string email = sql_escape(txtbox_email.Text);
             string DOB = sql_escape(txtbox_birthdate.Text);
             string qualification = sql_escape(dropdownlist_qualification.SelectedValue);
@@ -92,8 +92,8 @@ public partial class registration : System.Web.UI.Page
             ShortDatePattern = "dd-MM-yyyy",
             DateSeparator = "-"
         };
-        DateTime date_to_check = Convert.ToDateTime(user_date, culture);
-        if (date_to_check > dt2)
+        DateTime date_to_check;
+        if (!DateTime.TryParse(user_date, culture, DateTimeStyles.None, out date_to_check) || date_to_check > dt2)
         {
             args.IsValid = false;
         }
