@@ -13,7 +13,7 @@ if ! runuser -u postgres -- psql -tAc "SELECT 1 FROM pg_database WHERE datname =
     runuser -u postgres -- createdb -O onlinetest onlinetest
     PGPASSWORD=onlinetest psql -q -h 127.0.0.1 -U onlinetest -f src/App_Data/schema.sql onlinetest
 fi
-mkdir -p mail run
+mkdir -p mail/new mail/cur mail/tmp run
 cat > run/nginx.conf <<CONF
 user root;
 daemon off;

@@ -15,5 +15,6 @@ done
 dotnet test tests -nologo
 status=$?
 kill $site
+pkill -f aiosmtpd.handlers.Mailbox
 wait
 exit $status

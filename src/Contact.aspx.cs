@@ -79,12 +79,9 @@ public class contact : System.Web.UI.Page
                 mail.Subject = "Contact Us - Online Test Application";
                 mail.IsBodyHtml = true;
                 mail.Body = "From -: <strong>" + email + "</strong><br />Name :- <strong>" + name + "</strong><br />Subject :- <strong>" + subject + "</strong><br /><br />Message :- <strong><p>" + message + "</strong><br /></p>";
-                SmtpClient smtp = new SmtpClient("smtp.gmail.com");
-
-                smtp.Port = 25;
+                SmtpClient smtp = new SmtpClient();
 
                 smtp.Credentials = new NetworkCredential(email_id, password);
-                smtp.EnableSsl = true;
 
                 smtp.Send(mail);
 

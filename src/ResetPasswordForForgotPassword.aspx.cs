@@ -80,11 +80,8 @@ public partial class forgot_password : System.Web.UI.Page
                     mail_message.IsBodyHtml = true;
                     mail_message.Body = "<strong>Hello! " + first_name + " " + last_name + "</strong><br><p> You just requested a forgot password.<br /><br /> Please click on following link to chnage your password.<br /><br /><strong>This link is automatically expire within 5 hours.</strong><br /><br />" + resetUrl + "<br /><br /> If you did not request to change your password, you can safely ignore this email.<br /><br /><strong>- Online Test Application Team</strong></p>";
 
-                    System.Net.Mail.SmtpClient smtp_client = new System.Net.Mail.SmtpClient("smtp.gmail.com");//Gmail smtp    
-
-                    smtp_client.Port = 25;
+                    System.Net.Mail.SmtpClient smtp_client = new System.Net.Mail.SmtpClient();
                     smtp_client.Credentials = new System.Net.NetworkCredential(username, password);
-                    smtp_client.EnableSsl = true;
                     smtp_client.Send(mail_message);
 
                     refresh_forgot_password();

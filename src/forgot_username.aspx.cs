@@ -71,12 +71,9 @@ public class forgot_username : System.Web.UI.Page
                 mail.Body = "<strong>Hello! " + first_name + " " + last_name + "</strong><br><p> You just requested a forgot username.<br /><br /> Your username is: <strong>" + username + "</strong><br /><br />"
 + " If you did not request to your username, you can safely ignore this email.<br /><br /><strong>- Online Test Application Team</strong></p>";
 
-                SmtpClient smtp = new SmtpClient("smtp.gmail.com");
-
-                smtp.Port = 25;
+                SmtpClient smtp = new SmtpClient();
 
                 smtp.Credentials = new NetworkCredential(email_id, password);
-                smtp.EnableSsl = true;
 
                 smtp.Send(mail);
 

@@ -1,4 +1,5 @@
 using System.Net;
+using System.Text;
 using System.Text.RegularExpressions;
 using Npgsql;
 
@@ -36,6 +37,20 @@ public class Browser
     {
         Url = response.RequestMessage.RequestUri;
         return Page = await response.Content.ReadAsStringAsync();
+    }
+
+    public static readonly string MailFolder = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../mail"));
+
+    // the body of the mail that the stand-in mail server stored for this address, null when there is none
+    public static string Mail(string to)
+    {
+        foreach (var file in Directory.GetFiles(Path.Combine(MailFolder, "new")))
+        {
+            var parts = File.ReadAllText(file).Split("\n\n", 2);
+            if (parts[0].Contains("X-RcptTo: " + to))
+                return parts[0].Contains("base64") ? Encoding.UTF8.GetString(Convert.FromBase64String(parts[1])) : parts[1];
+        }
+        return null;
     }
 
     public static object Sql(string query, params object[] values)
