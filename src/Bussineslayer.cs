@@ -12,19 +12,34 @@ public class Bussineslayer
 {
     string connection_string = ConfigurationManager.ConnectionStrings["OnlineTest"].ConnectionString;
 
-    //run a select, the values become the parameters @p0, @p1, ...
+    //the values become the parameters @p0, @p1, ...
+    private NpgsqlCommand command(NpgsqlConnection con, string query, object[] values)
+    {
+        NpgsqlCommand cmd = new NpgsqlCommand(query, con);
+        for (int i = 0; i < values.Length; i++)
+        {
+            cmd.Parameters.AddWithValue("p" + i, values[i]);
+        }
+        return cmd;
+    }
+
     private DataTable select(string query, params object[] values)
     {
         using (NpgsqlConnection con = new NpgsqlConnection(connection_string))
-        using (NpgsqlCommand cmd = new NpgsqlCommand(query, con))
         {
-            for (int i = 0; i < values.Length; i++)
-            {
-                cmd.Parameters.AddWithValue("p" + i, values[i]);
-            }
             DataTable dt = new DataTable();
-            new NpgsqlDataAdapter(cmd).Fill(dt);
+            new NpgsqlDataAdapter(command(con, query, values)).Fill(dt);
             return dt;
+        }
+    }
+
+    //returns the number of rows changed
+    private int execute(string query, params object[] values)
+    {
+        using (NpgsqlConnection con = new NpgsqlConnection(connection_string))
+        {
+            con.Open();
+            return command(con, query, values).ExecuteNonQuery();
         }
     }
 
@@ -61,15 +76,9 @@ public class Bussineslayer
     //insert the row the caller gives, returns -1 when it fails.
     public int registration(Hashtable ht)
     {
-        string query = "INSERT INTO " + ht["TABLENAME"] + " (" + ht["COLUMN_NAME"] + ") VALUES (" + ht["COLUMN_VALUES"] + ")";
         try
         {
-            using (NpgsqlConnection con = new NpgsqlConnection(connection_string))
-            using (NpgsqlCommand cmd = new NpgsqlCommand(query, con))
-            {
-                con.Open();
-                return cmd.ExecuteNonQuery();
-            }
+            return execute("INSERT INTO " + ht["TABLENAME"] + " (" + ht["COLUMN_NAME"] + ") VALUES (" + ht["COLUMN_VALUES"] + ")");
         }
         catch (Exception)
         {
@@ -115,14 +124,7 @@ public class Bussineslayer
 
     public bool change_forgot_password(string link_id, string password)
     {
-        using (NpgsqlConnection con = new NpgsqlConnection(connection_string))
-        using (NpgsqlCommand cmd = new NpgsqlCommand("UPDATE users SET password = @p0 WHERE user_id IN (SELECT user_id FROM forgot_password_users WHERE link_id = @p1)", con))
-        {
-            cmd.Parameters.AddWithValue("p0", password);
-            cmd.Parameters.AddWithValue("p1", link_id);
-            con.Open();
-            return cmd.ExecuteNonQuery() > 0;
-        }
+        return execute("UPDATE users SET password = @p0 WHERE user_id IN (SELECT user_id FROM forgot_password_users WHERE link_id = @p1)", password, link_id) > 0;
     }
 
     public bool check_username_exist(string username)
