@@ -83,7 +83,11 @@ public class contact : System.Web.UI.Page
 
                 smtp.Credentials = new NetworkCredential(email_id, password);
 
-                smtp.Send(mail);
+                using (mail)
+                using (smtp)
+                {
+                    smtp.Send(mail);
+                }
 
                 refresh_contact();
                 Response.Redirect("contact_success.aspx");

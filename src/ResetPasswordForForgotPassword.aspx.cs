@@ -67,7 +67,7 @@ public partial class forgot_password : System.Web.UI.Page
             }
             else
             {
-                string resetUrl = "http://localhost:1293/change_forgot_password.aspx?uid=" + link_id_hashed;
+                string resetUrl = System.Configuration.ConfigurationManager.AppSettings["site_url"] + "change_forgot_password.aspx?uid=" + link_id_hashed;
                 try
                 {
                     string username = System.Configuration.ConfigurationManager.AppSettings["email"].ToString();
