@@ -31,8 +31,8 @@ public class forgot_username : System.Web.UI.Page
     protected void CustomValidator_email_ServerValidate(object source, ServerValidateEventArgs args)
     {
         string email = TextBox_email.Text;
-        bool i = bl.check_email_exist(email);
-        if (!i)
+        bool email_exist = bl.check_email_exist(email);
+        if (!email_exist)
         {
             args.IsValid = false;
         }

@@ -39,9 +39,9 @@ public class login : System.Web.UI.Page
 
         if(selected_login_as == "Student")
         {
-            bool i_username_ckeck = bl.check_username_exist(username);
+            bool username_exist = bl.check_username_exist(username);
 
-            if (!i_username_ckeck)
+            if (!username_exist)
             {
                 lbl_username_exist.Text = "This username does not exist.";
             }
@@ -55,16 +55,15 @@ public class login : System.Web.UI.Page
                 }
                 else
                 {
-                    string Login_type = "users";
-                    string a = bl.login(username, password, Login_type);
+                    string user_id = bl.login(username, password, "users");
 
-                    if (a == "-1")
+                    if (user_id == "-1")
                     {
                         lbl_password_incorrect.Text = "Your password is incorrect.";
                     }
                     else
                     {
-                        Session["user_id"] = a;
+                        Session["user_id"] = user_id;
                         Session.Timeout = 30;
 
                         Login_As.login_user_type = selected_login_as;
@@ -79,24 +78,23 @@ public class login : System.Web.UI.Page
 
         if(selected_login_as == "Administrator")
         {
-            bool i_admin_username_ckeck = bl.check_admin_username_exist(username);
+            bool admin_username_exist = bl.check_admin_username_exist(username);
 
-            if(!i_admin_username_ckeck)
+            if(!admin_username_exist)
             {
                 lbl_username_exist.Text = "This username does not exist.";
             }
             else
             {
-                string Login_type = "admin";
-                string a = bl.login(username, password, Login_type);
+                string user_id = bl.login(username, password, "admin");
 
-                if (a == "-1")
+                if (user_id == "-1")
                 {
                     lbl_password_incorrect.Text = "Your password is incorrect.";
                 }
                 else
                 {
-                    Session["user_id"] = a;
+                    Session["user_id"] = user_id;
                     Session.Timeout = 30;
 
                     Login_As.login_user_type = selected_login_as;
@@ -109,9 +107,9 @@ public class login : System.Web.UI.Page
 
         if(selected_login_as == "Faculty")
         {
-            bool i_faculty_username_check = bl.check_faculty_username_exist(username);
+            bool faculty_username_exist = bl.check_faculty_username_exist(username);
 
-            if(!i_faculty_username_check)
+            if(!faculty_username_exist)
             {
                 lbl_username_exist.Text = "This username does not exist.";
             }
@@ -125,20 +123,19 @@ public class login : System.Web.UI.Page
                 }
                 else
                 {
-                    string Login_type = "faculty";
-                    string a = bl.login(username, password, Login_type);
+                    string user_id = bl.login(username, password, "faculty");
 
-                    if (a == "-1")
+                    if (user_id == "-1")
                     {
                         lbl_password_incorrect.Text = "Your password is incorrect.";
                     }
                     else
                     {
 
-                        Session["user_id"] = a;
+                        Session["user_id"] = user_id;
                         Session.Timeout = 30;
 
-                        DataTable dt = bl.faculty_subject_id(a);
+                        DataTable dt = bl.faculty_subject_id(user_id);
 
                         int subject_id = Convert.ToInt32(dt.Rows[0]["fk_subject_id"]);
                         Session["subject_id"] = subject_id;
