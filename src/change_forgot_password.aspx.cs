@@ -35,8 +35,8 @@ public class change_forgot_password : System.Web.UI.Page
 
             else
             {
-                string user_id = Request.QueryString["uid"];
-                bool check = bl.check_forgor_password_link_valid(user_id);
+                string link_id = Request.QueryString["uid"];
+                bool check = bl.check_forgor_password_link_valid(link_id);
 
                 if (!check)
                 {
@@ -45,8 +45,7 @@ public class change_forgot_password : System.Web.UI.Page
                 }
                 else
                 {
-                    string query_string = Request.QueryString["uid"];
-                    bool check_expired_datetime = bl.check_forgot_password_link_expired(query_string);
+                    bool check_expired_datetime = bl.check_forgot_password_link_expired(link_id);
                     if(check_expired_datetime)
                     {
                         Response.Write("<h1>Error 419 - Authentication Timeout</h1><h3>This link is expired, You need to send agian a request for forgot password.</h3><h4>Online Test Application</h4>");
@@ -73,14 +72,14 @@ public class change_forgot_password : System.Web.UI.Page
     {
         if (Page.IsValid)
         {
-            string user_id = Request.QueryString["uid"];
+            string link_id = Request.QueryString["uid"];
             string password = FormsAuthentication.HashPasswordForStoringInConfigFile(TextBox_new_password.Text, "MD5");
 
-            bool i = bl.change_forgot_password(user_id, password);
+            bool changed = bl.change_forgot_password(link_id, password);
 
             refresh_change_password();
 
-            if (i)
+            if (changed)
             {
                 Label_success.Text = "Your password changed successfully.";
                 Label_success.ForeColor = System.Drawing.Color.Green;

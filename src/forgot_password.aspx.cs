@@ -45,18 +45,17 @@ public partial class forgot_password : System.Web.UI.Page
             string first_name = dt.Rows[0]["first_name"].ToString();
             string last_name = dt.Rows[0]["last_name"].ToString();
             string user_email = dt.Rows[0]["email"].ToString();
-            string link_id_hashed = BitConverter.ToString(link_id_bytes).Replace("-", "");
+            string link_id = BitConverter.ToString(link_id_bytes).Replace("-", "");
 
             DateTime requestdate = DateTime.Now;
             string datetimes = requestdate.ToString("dd-MMM-yy hh:mm:ss tt");
-            DateTime expiredate = DateTime.Now;
-            DateTime expiredateAfter5hours = expiredate.AddHours(5);
+            DateTime expiredateAfter5hours = DateTime.Now.AddHours(5);
             string Expiredatetimes = expiredateAfter5hours.ToString("dd-MMM-yy hh:mm:ss tt");
 
             Hashtable ht = new Hashtable();
             ht.Add("TABLENAME", "forgot_password_users");
             ht.Add("COLUMN_NAME", "user_id, first_name, last_name, email, link_id, ResetRequestDateTime, ResetRequestExpire");
-            ht.Add("COLUMN_VALUES", user_id + ", '" + sql_escape(first_name) + "', '" + sql_escape(last_name) + "', '" + sql_escape(user_email) + "' , '" + link_id_hashed + "', '" + datetimes + "', '" + Expiredatetimes + "'");
+            ht.Add("COLUMN_VALUES", user_id + ", '" + sql_escape(first_name) + "', '" + sql_escape(last_name) + "', '" + sql_escape(user_email) + "' , '" + link_id + "', '" + datetimes + "', '" + Expiredatetimes + "'");
 
             int i = bl.registration(ht);
             if (i == -1)
@@ -67,21 +66,21 @@ public partial class forgot_password : System.Web.UI.Page
             }
             else
             {
-                string resetUrl = System.Configuration.ConfigurationManager.AppSettings["site_url"] + "change_forgot_password.aspx?uid=" + link_id_hashed;
+                string resetUrl = System.Configuration.ConfigurationManager.AppSettings["site_url"] + "change_forgot_password.aspx?uid=" + link_id;
                 try
                 {
-                    string username = System.Configuration.ConfigurationManager.AppSettings["email"].ToString();
+                    string email_id = System.Configuration.ConfigurationManager.AppSettings["email"].ToString();
                     string password = System.Configuration.ConfigurationManager.AppSettings["password"].ToString();
 
                     System.Net.Mail.MailMessage mail_message = new System.Net.Mail.MailMessage();
-                    mail_message.From = new System.Net.Mail.MailAddress(username);
+                    mail_message.From = new System.Net.Mail.MailAddress(email_id);
                     mail_message.To.Add(user_email);
                     mail_message.Subject = "Forgot Password Online Test Application";
                     mail_message.IsBodyHtml = true;
                     mail_message.Body = "<strong>Hello! " + first_name + " " + last_name + "</strong><br><p> You just requested a forgot password.<br /><br /> Please click on following link to chnage your password.<br /><br /><strong>This link is automatically expire within 5 hours.</strong><br /><br />" + resetUrl + "<br /><br /> If you did not request to change your password, you can safely ignore this email.<br /><br /><strong>- Online Test Application Team</strong></p>";
 
                     System.Net.Mail.SmtpClient smtp_client = new System.Net.Mail.SmtpClient();
-                    smtp_client.Credentials = new System.Net.NetworkCredential(username, password);
+                    smtp_client.Credentials = new System.Net.NetworkCredential(email_id, password);
                     smtp_client.Send(mail_message);
 
                     refresh_forgot_password();
