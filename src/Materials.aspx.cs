@@ -67,7 +67,7 @@ public class materials : System.Web.UI.Page
     {
         if (DropDownList_subject.SelectedValue != "0")
         {
-            string subject_id = DropDownList_subject.SelectedValue.ToString();
+            string subject_id = DropDownList_subject.SelectedValue;
             DataTable dt_subject = bl.get_subject_information(subject_id);
             DataTable dt_materials_link = bl.get_subject_materials_link(subject_id);
             string subject_infomation = dt_subject.Rows[0]["subject_info"].ToString();

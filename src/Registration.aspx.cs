@@ -85,15 +85,14 @@ public partial class registration : System.Web.UI.Page
     protected void CustomValidator1_ServerValidate(object source, ServerValidateEventArgs args)
     {
         string user_date = txtbox_birthdate.Text;
-        DateTime dt = DateTime.Now;
-        DateTime dt2 = dt.AddMonths(-1);
+        DateTime one_month_ago = DateTime.Now.AddMonths(-1);
         var culture = new DateTimeFormatInfo
         {
             ShortDatePattern = "dd-MM-yyyy",
             DateSeparator = "-"
         };
         DateTime date_to_check;
-        if (!DateTime.TryParse(user_date, culture, DateTimeStyles.None, out date_to_check) || date_to_check > dt2)
+        if (!DateTime.TryParse(user_date, culture, DateTimeStyles.None, out date_to_check) || date_to_check > one_month_ago)
         {
             args.IsValid = false;
         }
